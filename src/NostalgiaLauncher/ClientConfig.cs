@@ -7,6 +7,8 @@ namespace NostalgiaLauncher
     {
         public static string ClientVersionUrl => "https://www.classicclient.example/version.txt";
         public static string ClientJarUrl => "https://www.classicclient.example/NostalgiaClient.jar";
+        // The escaped player name is appended; the site answers one rank,name,level,experience line a skill.
+        public static string HiscoresUrl => "https://www.classicclient.example/hiscores.txt?player=";
 
         /// <summary>
         /// The client lives in the user profile, so each Windows user keeps a separate copy and

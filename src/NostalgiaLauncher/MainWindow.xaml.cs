@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Net.Http;
@@ -49,6 +50,39 @@ namespace NostalgiaLauncher
             finally
             {
                 PlayButton.IsEnabled = true;
+            }
+        }
+
+        private async void Lookup_Click(object sender, RoutedEventArgs e)
+        {
+            string player = PlayerName.Text.Trim();
+            if (player.Length == 0)
+            {
+                Status.Text = "Enter a player name to look up.";
+                return;
+            }
+
+            try
+            {
+                // Best effort and never throws, so the lookup does not wait for it.
+                _ = MetricsClient.SendMetricAsync("hiscores_lookup", player);
+                string text = await client.GetStringAsync(ClientConfig.HiscoresUrl + Uri.EscapeDataString(player));
+
+                var skills = new List<SkillInfo>();
+                foreach (string line in text.Split('\n', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries))
+                {
+                    string[] fields = line.Split(',');
+                    if (fields.Length != 4)
+                        throw new FormatException($"Bad hiscores line: {line}");
+                    skills.Add(new SkillInfo { Rank = fields[0], Name = fields[1], Level = fields[2], Experience = fields[3] });
+                }
+
+                Hiscores.ItemsSource = skills;
+                Status.Text = $"{skills.Count} skills for {player}.";
+            }
+            catch (Exception ex)
+            {
+                Status.Text = ex.Message;
             }
         }
     }
