@@ -32,7 +32,7 @@ public class MetricsClientTests
         listener.Start();
         MetricsClient.ServerUrl = $"http://127.0.0.1:{port}";
 
-        Assert.Equal("/metric?type=hiscores%20lookup&name=Zezima%26co", await ReceivedUrl(listener, "hiscores lookup", "Zezima&co"));
+        Assert.Equal("/metric?type=hiscores%20lookup&name=Ann%26co", await ReceivedUrl(listener, "hiscores lookup", "Ann&co"));
         Assert.Equal("/metric?type=launcher_closed", await ReceivedUrl(listener, "launcher_closed", "  "));
     }
 
