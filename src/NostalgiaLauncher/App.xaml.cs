@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Security.Cryptography;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows;
 
 namespace NostalgiaLauncher
@@ -59,7 +60,8 @@ namespace NostalgiaLauncher
             mutex?.ReleaseMutex();
             mutex = null;
             base.OnExit(e);
-            MetricsClient.SendMetricAsync("launcher_closed");
+            // Waited for off the dispatcher, or the process ends first; bounded so exit can't hang.
+            Task.Run(() => MetricsClient.SendMetricAsync("launcher_closed")).Wait(TimeSpan.FromSeconds(5));
         }
     }
 }
